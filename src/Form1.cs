@@ -45,6 +45,8 @@ namespace BlackBoxPlayer
         public Form1()
         {
             InitializeComponent();
+            // Mono makes the BindingContext only on demand; the bound combo needs it for its items.
+            this.BindingContext = new BindingContext();
             CreateComboItems();
             // The browser-based map replaces the static picture map and its route-length slider
             // only for the paid mode.
@@ -127,7 +129,7 @@ namespace BlackBoxPlayer
                 labelType.Text = srt.RideType;
                 labelX.Text = srt.Lat.ToString();
                 labelY.Text = srt.Lon.ToString();
-                if (Program.Payed)
+                if (Program.Payed && webBrowswer.Document != null)
                     JSMapHelper.SetCurrent(srt, webBrowswer.Document);
             }
             else
@@ -279,7 +281,7 @@ namespace BlackBoxPlayer
                     // This reverses the offset used in RefreshLabels, so the subtitle start time
                     // becomes a player position again. Results that would fall before the start of
                     // the video are clamped to 0.
-                    double toSeconds = o.StartTime.AddSeconds(Program.GPSAddSeconds * -1d).TimeOfDay.TotalSeconds;
+                    double toSeconds = o.StartTime.TimeOfDay.TotalSeconds - Program.GPSAddSeconds;
 
                     if (toSeconds < 0)
                         toSeconds = 0;
@@ -541,7 +543,8 @@ namespace BlackBoxPlayer
                 this.axWindowsMediaPlayer1.Width = this.axWindowsMediaPlayer1.Width + moveX;
                 // When no subtitle entry is current, this falls back to the first entry, so it
                 // needs at least one loaded entry.
-                JSMapHelper.SetPos(srt == null ? text[0] : srt, webBrowswer.Document);
+                if (webBrowswer.Document != null)
+                    JSMapHelper.SetPos(srt == null ? text[0] : srt, webBrowswer.Document);
             }
             else
             {

@@ -28,7 +28,9 @@ namespace BlackBoxPlayer
             // valid boolean.
             if (ConfigurationManager.AppSettings["UpdateCheck"] != null && !string.IsNullOrEmpty(ConfigurationManager.AppSettings["UpdateCheck"]))
             {
-                bool.TryParse(ConfigurationManager.AppSettings["UpdateCheck"], out UpdateCheck);
+                bool updateCheck;
+                if (bool.TryParse(ConfigurationManager.AppSettings["UpdateCheck"], out updateCheck))
+                    UpdateCheck = updateCheck;
             }
             // The culture has to be set before any form is created so that resource lookups and
             // number parsing use it.

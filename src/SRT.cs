@@ -27,8 +27,7 @@ namespace BlackBoxPlayer
         public decimal Lon { get { return _lon; } set { _lon = value; } }
 
         /// <summary>
-        /// Splits the file into blocks on blank lines; only "\n" line endings are recognised, so
-        /// "\r\n" files will not split into blocks here.
+        /// Splits the file into blocks on blank lines; "\r\n" line endings are read as "\n".
         /// </summary>
         public static List<SRT> LoadFromFile(string file)
         {
@@ -37,7 +36,7 @@ namespace BlackBoxPlayer
             System.IO.FileInfo info = new System.IO.FileInfo(file);
             using (StreamReader sr = info.OpenText())
             {
-                subTextstring = sr.ReadToEnd();
+                subTextstring = sr.ReadToEnd().Replace("\r\n", "\n");
             }
 			
             // A block looks like: id line, "start --> end" line, then prefixed lines such as

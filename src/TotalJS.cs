@@ -99,10 +99,10 @@ namespace BlackBoxPlayer
                                 // The video offset is the point's time of day minus
                                 // Program.GPSAddSeconds. Example: a 00:01:30 start with 5 seconds
                                 // added gives 85. The date part is dropped.
-                                double tot = dt.AddSeconds(Program.GPSAddSeconds * -1).TimeOfDay.TotalSeconds;
+                                double tot = dt.TimeOfDay.TotalSeconds - Program.GPSAddSeconds;
 
-                                // If the subtraction goes before midnight, the offset is clamped
-                                // to the start of the video.
+                                // If the subtraction goes below 0, the offset is clamped to the
+                                // start of the video.
                                 if (tot < 0)
                                 {
                                     tot = 0;
@@ -165,7 +165,8 @@ namespace BlackBoxPlayer
             // seconds apart, counting from when the window was created.
             if ((System.DateTime.Now - this.CreatedTS).TotalSeconds < 10)
             {
-                JSMapHelper.ShowAllTrack(webBrowser1.Document);
+                if (webBrowser1.Document != null)
+                    JSMapHelper.ShowAllTrack(webBrowser1.Document);
                 this.CreatedTS = System.DateTime.Now;
             }
         }
@@ -189,12 +190,14 @@ namespace BlackBoxPlayer
 
         private void centerOnCurrentToolStripMenuItem_CheckedChanged(object sender, EventArgs e)
         { 
-            JSMapHelper.SetCenterOnCurrent(webBrowser1.Document, this.centerOnCurrentToolStripMenuItem.Checked);
+            if (webBrowser1.Document != null)
+                JSMapHelper.SetCenterOnCurrent(webBrowser1.Document, this.centerOnCurrentToolStripMenuItem.Checked);
         }
 
         private void showAllToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            JSMapHelper.ShowAllTrack(webBrowser1.Document);
+            if (webBrowser1.Document != null)
+                JSMapHelper.ShowAllTrack(webBrowser1.Document);
         }
     }
 }

@@ -51,10 +51,11 @@ namespace BlackBoxPlayer.Properties {
         }
 
         /// <summary>
-        ///   Looks up a localized string similar to If you love and appreciate that software is working, then donations are welcome.
+        ///   Looks up a localized string similar to BlackBoxPlayer {0}
         ///
-        /// === THANKS FOR PREVIOUS DONATION. ABOUT PAYED WILL BE REMOVED===
-        ///.
+        ///If you love and appreciate that software is working, then donations are welcome.
+        ///
+        ///=== THANKS FOR PREVIOUS DONATION. ABOUT PAYED WILL BE REMOVED===.
         /// </summary>
         public static string about_payed {
             get {
@@ -63,7 +64,7 @@ namespace BlackBoxPlayer.Properties {
         }
 
         /// <summary>
-        ///   Looks up a localized string similar to All Files|*.*.
+        ///   Looks up a localized string similar to All Files.
         /// </summary>
         public static string AllFiles {
             get {
@@ -182,7 +183,7 @@ namespace BlackBoxPlayer.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to No accidents found.
+        ///   Looks up a localized string similar to Video file not found.
         /// </summary>
         public static string NoFileAvi {
             get {
