@@ -26,14 +26,14 @@ namespace BlackBoxPlayer
             // The Currency resource picks the donation link: "PLN" gives zloty, any other value
             // gives US dollars.
             if (Resources.Currency == "PLN")
-                Process.Start("https://www.paypal.com/cgi-bin/webscr?cmd=_donations&business=donations%40player%2eexample&lc=PL&item_name=BlackBoxPlayer&currency_code=PLN&bn=PP%2dDonationsBF%3abtn_donateCC_LG%2egif%3aNonHosted");
+                Program.OpenLink("https://www.paypal.com/cgi-bin/webscr?cmd=_donations&business=donations%40player%2eexample&lc=PL&item_name=BlackBoxPlayer&currency_code=PLN&bn=PP%2dDonationsBF%3abtn_donateCC_LG%2egif%3aNonHosted");
             else
-                Process.Start("https://www.paypal.com/cgi-bin/webscr?cmd=_donations&business=donations%40player%2eexample&lc=US&item_name=BlackBoxPlayer&currency_code=USD&bn=PP%2dDonationsBF%3abtn_donateCC_LG%2egif%3aNonHosted");
+                Program.OpenLink("https://www.paypal.com/cgi-bin/webscr?cmd=_donations&business=donations%40player%2eexample&lc=US&item_name=BlackBoxPlayer&currency_code=USD&bn=PP%2dDonationsBF%3abtn_donateCC_LG%2egif%3aNonHosted");
         }
 
         private void textBox2_DoubleClick(object sender, EventArgs e)
         {
-            Process.Start("mailto:contact@player.example?subject=BlackBoxPlayer");
+            Program.OpenLink("mailto:contact@player.example?subject=BlackBoxPlayer");
         }
     }
 }

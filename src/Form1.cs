@@ -94,8 +94,8 @@ namespace BlackBoxPlayer
 
         private void axWindowsMediaPlayer1_PositionChange(object sender, AxWMPLib._WMPOCXEvents_PositionChangeEvent e)
         {
-            RefreshMap();
             RefreshLabels();
+            RefreshMap();
         }
 
         private void axWindowsMediaPlayer1_DurationUnitChange(object sender, _WMPOCXEvents_DurationUnitChangeEvent e)
@@ -633,7 +633,7 @@ namespace BlackBoxPlayer
 
         private void downloadNewVersionToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Process.Start("http://downloads.example/blackboxplayer.zip");
+            Program.OpenLink("http://downloads.example/blackboxplayer.zip");
         }
 
         private void trackBar1_ValueChanged(object sender, EventArgs e)

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Configuration;
+using System.Diagnostics;
 
 namespace BlackBoxPlayer
 {
@@ -45,6 +46,18 @@ namespace BlackBoxPlayer
             {
                 Application.Run(new Form1());
             }
+        }
+
+        /// <summary>
+        /// Opens a link with the desktop's handler. Mono's shell execute never reaches xdg-open, so
+        /// it is started by name there.
+        /// </summary>
+        public static void OpenLink(string link)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                Process.Start("xdg-open", "\"" + link + "\"");
+            else
+                Process.Start(link);
         }
 
         /// <summary>
