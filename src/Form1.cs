@@ -376,6 +376,9 @@ namespace BlackBoxPlayer
                 Bitmap b = new Bitmap(32, 32);
                 Graphics g = Graphics.FromImage(b);
                 g.DrawString("Q", font, brush, -4, 1);
+                g.Dispose();
+                font.Dispose();
+                brush.Dispose();
 
                 contextMenuStrip1.Items.Add(Properties.Resources.ShowRoute, b, showTrack);
 
@@ -387,6 +390,9 @@ namespace BlackBoxPlayer
                 b = new Bitmap(32, 32);
                g = Graphics.FromImage(b);
                 g.DrawString("$", font, brush, -4, 1);
+                g.Dispose();
+                font.Dispose();
+                brush.Dispose();
                 contextMenuStrip1.Items.Add(Properties.Resources.ChangeSize, b, new EventHandler(MapEnlargeHandler));
 
                 // Entries are picked by comparing RideType with the localized accident text, so
@@ -405,6 +411,9 @@ namespace BlackBoxPlayer
                         b = new Bitmap(32, 32);
                         g = Graphics.FromImage(b);
                         g.DrawString(crashn.ToString(), font, brush, 4, 4);
+                        g.Dispose();
+                        font.Dispose();
+                        brush.Dispose();
                         contextMenuStrip1.Items.Add(c.Time, b, new EventHandler(goToCrash));
                         // Index crashn+1 depends on the two fixed entries added above: crash 1 is
                         // at index 2. Adding or reordering the earlier items breaks the Tag lookup
@@ -487,9 +496,9 @@ namespace BlackBoxPlayer
                 var crash = it.Tag as SRT;
                 if (crash != null)
                 {
-                    // The jump lands 30 seconds before the accident entry, clamped at 0. Unlike
-                    // GoToSelected, the GPS offset is not applied here.
-                    double tosec=crash.StartTime.TimeOfDay.TotalSeconds-30d;
+                    // The jump lands 30 seconds before the accident entry, clamped at 0. As in
+                    // GoToSelected, the GPS offset is taken off to give a player position.
+                    double tosec=crash.StartTime.TimeOfDay.TotalSeconds-Program.GPSAddSeconds-30d;
                     if(tosec<0)
                         tosec=0;
                     axWindowsMediaPlayer1.Ctlcontrols.currentPosition = tosec;

@@ -101,8 +101,8 @@ namespace BlackBoxPlayer
         public static string GetHtmlBase(SRT[] lista, string mapType, bool showControls, bool showScale, bool ShowMyButtons)
         {
             // The view is centred on the first point at the default zoom, so lista must hold at
-            // least one point.
-            return GetHtmlBase(lista, mapType, true, true, true, false, null, ShowMyButtons, lista[0]);
+            // least one point. The speed box is shown.
+            return GetHtmlBase(lista, mapType, showControls, showScale, ShowMyButtons, false, null, true, lista[0]);
         }
 
         public static string GetHtmlBase(SRT[] lista, string mapType, bool showControls, bool showScale, bool ShowMyButtons, bool center, int? zoom, bool ShowSpeed, SRT centerPoint)
@@ -430,6 +430,8 @@ function SetCenter(center)
     else
         centerOnPos = true;
     
+    if (controlUICenter == null)
+        return;
     if (centerOnPos)
         controlUICenter.style.backgroundColor = 'SpringGreen';
     else

@@ -105,8 +105,10 @@ namespace BlackBoxPlayer
 
                         NSLine = NSLine.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries)[NSLine.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries).Length - 1];
                         EWLine = EWLine.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries)[EWLine.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries).Length - 1];
-                        item.Lon = decimal.Parse(EWLine.Replace(".", System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator));
+                        decimal lon = decimal.Parse(EWLine.Replace(".", System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator));
                         item.Lat = decimal.Parse(NSLine.Replace(".", System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator));
+                        // Both parsed, or neither is set.
+                        item.Lon = lon;
                     }
                     catch { }
 

@@ -20,7 +20,7 @@ namespace BlackBoxPlayer
 
         private void InitTimer()
         {
-            timer1 = new Timer();
+            timer1 = new Timer(components);
             timer1.Interval = 500;
             timer1.Tick += new EventHandler(timer1_Tick);
             timer1.Enabled = true;
@@ -154,8 +154,8 @@ namespace BlackBoxPlayer
         {
             string html_string = JSMapHelper.GetHtmlBase(lista, mapType);
             webBrowser1.DocumentText = html_string;
-            // Polling starts only once the page is loaded on Shown. Each call adds another timer
-            // that is never stopped.
+            // Polling starts only once the page is loaded on Shown. Each call adds another timer,
+            // disposed with the form.
             InitTimer();
         }
 

@@ -39,6 +39,13 @@ namespace BlackBoxPlayer.Tests
             // Every function that JSMapHelper calls is defined by the page.
             foreach (var function in new[] { "SetCenter", "SetSpeed", "CenterOnCurrent", "GetCurPoint", "ClearCurrent", "ShowCurrent", "showAll", "SetZoom" })
                 Assert.Contains("function " + function + "(", html);
+
+            // The five-argument form passes its control, scale and button flags on.
+            html = JSMapHelper.GetHtmlBase(Trip, "satellite", false, false, false);
+            Assert.Contains("zoomControl: false,", html);
+            Assert.DoesNotContain("scaleControl", html);
+            Assert.DoesNotContain("<strong>Show all</strong>", html);
+            Assert.Contains("<strong>Speed: 0</strong>", html);
         }
 
         [Fact]
