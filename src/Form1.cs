@@ -26,7 +26,7 @@ namespace BlackBoxPlayer
 
         public delegate void CurrentChange(SRT current);
 
-        private CurrentChange w;
+        private CurrentChange currentChange;
 
         private SRT srt;
 
@@ -38,8 +38,8 @@ namespace BlackBoxPlayer
 
         public event CurrentChange OnCurrentChange
         {
-            add { w += value; }
-            remove { w -= value; }
+            add { currentChange += value; }
+            remove { currentChange -= value; }
         }
 
         public Form1()
@@ -73,8 +73,8 @@ namespace BlackBoxPlayer
         private void CreateComboItems()
         {
             comboboxItemBindingSource.Clear();
-            ComboboxItem resm = new ComboboxItem(Properties.Resources.Roadmap, Properties.Resources.ResourceManager.GetString("Roadmap", System.Globalization.CultureInfo.GetCultureInfo("en-US")));
-            comboboxItemBindingSource.Add(resm);
+            ComboboxItem road = new ComboboxItem(Properties.Resources.Roadmap, Properties.Resources.ResourceManager.GetString("Roadmap", System.Globalization.CultureInfo.GetCultureInfo("en-US")));
+            comboboxItemBindingSource.Add(road);
             ComboboxItem sat = new ComboboxItem(Properties.Resources.Satellite, Properties.Resources.ResourceManager.GetString("Satellite", System.Globalization.CultureInfo.GetCultureInfo("en-US")));
             comboboxItemBindingSource.Add(sat);
             ComboboxItem hb = new ComboboxItem(Properties.Resources.Hybrid, Properties.Resources.ResourceManager.GetString("Hybrid", System.Globalization.CultureInfo.GetCultureInfo("en-US")));
@@ -145,8 +145,8 @@ namespace BlackBoxPlayer
 
             // Subscribers are notified on every refresh, including with null when no subtitle
             // entry covers the current time.
-            if (w != null)
-                w(srt);
+            if (currentChange != null)
+                currentChange(srt);
             if (Program.Payed)
                 GoToSelected();
         }
@@ -241,10 +241,10 @@ namespace BlackBoxPlayer
             {
                 try
                 {
-                    IGeoCoder gChash =new GeoCoding.Google.GoogleGeoCoder();
-                    var addrUA = gChash.ReverseGeocode(Convert.ToDouble(srt.Lat), Convert.ToDouble(srt.Lon));
+                    IGeoCoder geoCoder = new GeoCoding.Google.GoogleGeoCoder();
+                    var addresses = geoCoder.ReverseGeocode(Convert.ToDouble(srt.Lat), Convert.ToDouble(srt.Lon));
                     
-                    labelAddress.Text = addrUA.First().FormattedAddress;
+                    labelAddress.Text = addresses.First().FormattedAddress;
                 }
                 catch { }
             }

@@ -260,7 +260,7 @@ namespace BlackBoxPlayer.Tests
                 MapMenu(f).Items[0].PerformClick();
                 var route = Application.OpenForms.OfType<TotalJS>().Single();
                 Pump(() => route.Visible);
-                Assert.Contains(Get<Form1.CurrentChange>(f, "w").GetInvocationList(), d => d.Target == route);
+                Assert.Contains(Get<Form1.CurrentChange>(f, "currentChange").GetInvocationList(), d => d.Target == route);
 
                 // A point picked on the route window seeks the main player.
                 Get<TotalJS.PositionSelected>(route, "OnPositionSelected")(25);
@@ -271,7 +271,7 @@ namespace BlackBoxPlayer.Tests
                 menu[1].PerformClick();
                 route.Size = new System.Drawing.Size(500, 400);
                 route.Close();
-                Assert.Null(Get<Form1.CurrentChange>(f, "w"));
+                Assert.Null(Get<Form1.CurrentChange>(f, "currentChange"));
             }
         }
 
