@@ -259,29 +259,29 @@ namespace BlackBoxPlayer
         private void GoToSelected()
         {
             
-            var test = JSMapHelper.GetCurrPoint(webBrowswer.Document);
+            var picked = JSMapHelper.GetCurrPoint(webBrowswer.Document);
 
-            if (test != null)
+            if (picked != null)
             {
-                SRT o = null;
+                SRT pos = null;
 
                 // The map point is matched to a subtitle entry by rounding both coordinates,
                 // starting at 14 decimal places and going down to 1, until some entry matches.
                 // When several match, the lowest Id is used, so on a route that passes the same
                 // spot twice the earliest pass wins.
                 int x = 14;
-                while (o == null && x > 0)
+                while (pos == null && x > 0)
                 {
-                    o = text.Where(t => Math.Round(t.Lat, x) == Math.Round(test.Lat, x) && Math.Round(t.Lon, x) == Math.Round(test.Lon, x)).OrderBy(t => t.Id).FirstOrDefault();
+                    pos = text.Where(t => Math.Round(t.Lat, x) == Math.Round(picked.Lat, x) && Math.Round(t.Lon, x) == Math.Round(picked.Lon, x)).OrderBy(t => t.Id).FirstOrDefault();
                     x--;
                 }
 
-                if (o != null)
+                if (pos != null)
                 {
                     // This reverses the offset used in RefreshLabels, so the subtitle start time
                     // becomes a player position again. Results that would fall before the start of
                     // the video are clamped to 0.
-                    double toSeconds = o.StartTime.TimeOfDay.TotalSeconds - Program.GPSAddSeconds;
+                    double toSeconds = pos.StartTime.TimeOfDay.TotalSeconds - Program.GPSAddSeconds;
 
                     if (toSeconds < 0)
                         toSeconds = 0;

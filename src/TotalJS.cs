@@ -78,8 +78,8 @@ namespace BlackBoxPlayer
                 {
                     if (webBrowser1.Document != null)
                     {
-                        var test = JSMapHelper.GetCurrPoint(webBrowser1.Document);
-                        if (test != null)
+                        var picked = JSMapHelper.GetCurrPoint(webBrowser1.Document);
+                        if (picked != null)
                         {
                             SRT pos = null;
                             int x = 14;
@@ -89,7 +89,7 @@ namespace BlackBoxPlayer
                                 // first matches lat/lon at 14 decimals, then drops one decimal per
                                 // pass down to 1 until a point matches. When several points match,
                                 // the lowest Id wins.
-                                pos = lista.Where((SRT t) => Math.Round(t.Lat, x) == Math.Round(test.Lat, x) && Math.Round(t.Lon, x) == Math.Round(test.Lon, x)).OrderBy<SRT, long>(t => t.Id).FirstOrDefault();
+                                pos = lista.Where((SRT t) => Math.Round(t.Lat, x) == Math.Round(picked.Lat, x) && Math.Round(t.Lon, x) == Math.Round(picked.Lon, x)).OrderBy<SRT, long>(t => t.Id).FirstOrDefault();
                                 x--;
                             };
 
