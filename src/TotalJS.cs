@@ -6,7 +6,7 @@ namespace BlackBoxPlayer
 {
     public partial class TotalJS : Form
     {
-        private object MyParent;
+        private Form1 MyParent;
 
         public delegate void PositionSelected(double time);
         public event PositionSelected OnPositionSelected;
@@ -55,10 +55,10 @@ namespace BlackBoxPlayer
 
             // Only a Form1 parent sends position updates. With any other parent the marker is
             // never moved.
-            if (myParent as Form1 != null)
+            this.MyParent = myParent as Form1;
+            if (this.MyParent != null)
             {
-                this.MyParent = myParent as Form1;
-                (myParent as Form1).OnCurrentChange += new Form1.CurrentChange(TotalJS_OnCurrentChange);
+                this.MyParent.OnCurrentChange += new Form1.CurrentChange(TotalJS_OnCurrentChange);
 
                 if (current != null)
                 {
@@ -89,17 +89,16 @@ namespace BlackBoxPlayer
                                 // first matches lat/lon at 14 decimals, then drops one decimal per
                                 // pass down to 1 until a point matches. When several points match,
                                 // the lowest Id wins.
-                                pos = lista.Where((SRT t) => Math.Round(t.Lat, x) == Math.Round(picked.Lat, x) && Math.Round(t.Lon, x) == Math.Round(picked.Lon, x)).OrderBy<SRT, long>(t => t.Id).FirstOrDefault();
+                                pos = lista.Where(t => Math.Round(t.Lat, x) == Math.Round(picked.Lat, x) && Math.Round(t.Lon, x) == Math.Round(picked.Lon, x)).OrderBy(t => t.Id).FirstOrDefault();
                                 x--;
-                            };
+                            }
 
                             if (pos != null)
                             {
-                                var dt = pos.StartTime;
                                 // The video offset is the point's time of day minus
                                 // Program.GPSAddSeconds. Example: a 00:01:30 start with 5 seconds
                                 // added gives 85. The date part is dropped.
-                                double tot = dt.TimeOfDay.TotalSeconds - Program.GPSAddSeconds;
+                                double tot = pos.StartTime.TimeOfDay.TotalSeconds - Program.GPSAddSeconds;
 
                                 // If the subtraction goes below 0, the offset is clamped to the
                                 // start of the video.
@@ -150,10 +149,9 @@ namespace BlackBoxPlayer
             CallLocationChanged(current);
         }
 
-        private void Total_ResizeEnd(object sender, EventArgs e)
+        private void TotalJS_Shown(object sender, EventArgs e)
         {
-            string html_string = JSMapHelper.GetHtmlBase(lista, mapType);
-            webBrowser1.DocumentText = html_string;
+            webBrowser1.DocumentText = JSMapHelper.GetHtmlBase(lista, mapType);
             // Polling starts only once the page is loaded on Shown. Each call adds another timer,
             // disposed with the form.
             InitTimer();
@@ -182,9 +180,9 @@ namespace BlackBoxPlayer
         private void TotalJS_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Unsubscribes here so the parent stops calling into this form after it closes.
-            if (this.MyParent as Form1 != null)
+            if (this.MyParent != null)
             {
-                (this.MyParent as Form1).OnCurrentChange -= new Form1.CurrentChange(TotalJS_OnCurrentChange);
+                this.MyParent.OnCurrentChange -= new Form1.CurrentChange(TotalJS_OnCurrentChange);
             }
         }
 

@@ -73,7 +73,7 @@ namespace BlackBoxPlayer
             this.Controls.Add(this.webBrowser1);
             this.Name = "TotalJS";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.TotalJS_FormClosing);
-            this.Shown += new System.EventHandler(this.Total_ResizeEnd);
+            this.Shown += new System.EventHandler(this.TotalJS_Shown);
             this.Move += new System.EventHandler(this.TotalJS_Move);
             this.Resize += new System.EventHandler(this.TotalJS_Resize);
             this.contextMenuStrip1.ResumeLayout(false);
