@@ -41,17 +41,16 @@ namespace BlackBoxPlayer
 			
             // A block looks like: id line, "start --> end" line, then prefixed lines such as
             // "Speed: 42.5" or "Lat: 45.1".
-            string[] lines = subTextstring.Split(new string[] { "\n\n" }, StringSplitOptions.RemoveEmptyEntries);
-            foreach (var subStr in lines)
+            string[] blocks = subTextstring.Split(new string[] { "\n\n" }, StringSplitOptions.RemoveEmptyEntries);
+            foreach (var subStr in blocks)
             {
                 SRT item = new SRT();
                 Int32 i = 0;
                 string[] subTextLines = subStr.Split(new string[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);
                 foreach (var subTextLine in subTextLines)
                 {
-                    string sr = subTextLine;
                     // Strips inline tags such as <font ...> before matching the prefixes.
-                    sr = Regex.Replace(sr, @"<.*?>", string.Empty);
+                    string sr = Regex.Replace(subTextLine, @"<.*?>", string.Empty);
                     if (i == 0)
                     {
                         // The first line of each block must be a number, otherwise long.Parse
