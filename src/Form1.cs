@@ -5,7 +5,6 @@ using System.Text;
 using System.Windows.Forms;
 using AxWMPLib;
 using Google.Api.Maps.Service.StaticMaps;
-using Google.Api.Maps.Service;
 using System.IO;
 using System.Drawing;
 using System.Net;
@@ -13,7 +12,6 @@ using System.Threading;
 using System.ComponentModel;
 using System.Reflection;
 using System.Diagnostics;
-using GeoCoding.Yahoo;
 using GeoCoding;
 
 namespace BlackBoxPlayer
@@ -166,9 +164,6 @@ namespace BlackBoxPlayer
                 try
                 {
                     StaticMap map = new StaticMap();
-                    GeographicPosition position = new GeographicPosition();
-                    position.Latitude = srt.Lat;
-                    position.Longitude = srt.Lon;
 
                     // The static map expects '.' as the decimal separator. Coordinates printed in
                     // the current culture may use ',' instead, so it is replaced.

@@ -26,7 +26,3 @@ namespace GeoCoding.Google
         }
     }
 }
-
-namespace GeoCoding.Yahoo
-{
-}

@@ -3,15 +3,6 @@
 using System;
 using System.Collections.Generic;
 
-namespace Google.Api.Maps.Service
-{
-    public class GeographicPosition
-    {
-        public decimal Latitude { get; set; }
-        public decimal Longitude { get; set; }
-    }
-}
-
 namespace Google.Api.Maps.Service.StaticMaps
 {
     public class StaticMap
