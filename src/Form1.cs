@@ -626,8 +626,7 @@ namespace BlackBoxPlayer
         	try
             {
                         WebClient wc = new System.Net.WebClient();
-                        string ver = wc.DownloadString("http://downloads.example/about.html");
-                        e.Result = ver;
+                        e.Result = wc.DownloadString("http://downloads.example/about.html");
             }
             catch
             {

@@ -46,11 +46,11 @@ namespace BlackBoxPlayer
                 {
                     // Later markers are chained as extra "&markers=" query parameters onto the
                     // first one.
-                    map.Markers += "&markers=color:red|size:mid|label:" + i.ToString() + "|" + c.Lat.ToString().Replace(",", ".") + "," + c.Lon.ToString().Replace(",", "."); ;
+                    map.Markers += "&markers=color:red|size:mid|label:" + i.ToString() + "|" + c.Lat.ToString().Replace(",", ".") + "," + c.Lon.ToString().Replace(",", ".");
                     i++;
                 }
             }
-            map.Markers += "&markers=color:green|label:" + Properties.Resources.Label_Stop + "|" + lista[lista.Length - 1].Lat.ToString().Replace(",", ".") + "," + lista[lista.Length - 1].Lon.ToString().Replace(",", "."); ;
+            map.Markers += "&markers=color:green|label:" + Properties.Resources.Label_Stop + "|" + lista[lista.Length - 1].Lat.ToString().Replace(",", ".") + "," + lista[lista.Length - 1].Lon.ToString().Replace(",", ".");
 
             //Gets your driving route
             map.MapType = mapType;
@@ -76,7 +76,7 @@ namespace BlackBoxPlayer
                     }
                     // ToString uses the current culture, so a comma decimal mark is turned back
                     // into '.' for the URL.
-                    path = path + c.Lat.ToString().Replace(",", ".") + "," + c.Lon.ToString().Replace(",", "."); ;
+                    path = path + c.Lat.ToString().Replace(",", ".") + "," + c.Lon.ToString().Replace(",", ".");
                 }
                 count++;
             }
