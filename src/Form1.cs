@@ -11,7 +11,6 @@ using System.Net;
 using System.Threading;
 using System.ComponentModel;
 using System.Reflection;
-using System.Diagnostics;
 using GeoCoding;
 
 namespace BlackBoxPlayer
